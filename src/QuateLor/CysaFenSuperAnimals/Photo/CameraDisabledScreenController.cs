@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace QuateLor.CysaFenSuperAnimals.Photo
+{
+    public class CameraDisabledScreenController : MonoBehaviour
+    {
+    }
+}
