@@ -11,7 +11,6 @@ using QuateLor.CysaFenSuperAnimals.Help;
 using QuateLor.CysaFenSuperAnimals.Photo;
 using QuateLor.CysaFenSuperAnimals.Rewards;
 using QuateLor.CysaFenSuperAnimals.Scanner;
-using QuateLor.CysaFenSuperAnimals.Store;
 using QuateLor.CysaFenSuperAnimals.UI;
 using QuateLor.CysaFenSuperAnimals.User;
 using QuateLor.CysaFenSuperAnimals.Utility;

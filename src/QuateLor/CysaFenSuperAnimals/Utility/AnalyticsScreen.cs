@@ -1,0 +1,43 @@
+/*
+ * The screens reported to analytics; None means no screen is logged.
+ */
+namespace QuateLor.CysaFenSuperAnimals.Utility
+{
+    public enum AnalyticsScreen
+    {
+        None,
+        StartScreen,
+        ScanScreenLookingForCard,
+        ScanScreenLookingForDiorama,
+        ScanScreenViewingCardPack,
+        ScanScreenViewing2DAnimal,
+        ScanScreenViewing3DAnimal,
+        ScanScreenViewingDiorama,
+        ScanScreenViewingPoster,
+        CollectionScreen,
+        CategoryScreenFastest,
+        CategoryScreenToughest,
+        CategoryScreenDeadliest,
+        CategoryScreenSmartest,
+        CategoryScreenFiercest,
+        CategoryScreenWeirdest,
+        CategoryScreenSneakiest,
+        CategoryScreenLoudest,
+        CategoryScreenShowiest,
+        CardScreenFastest,
+        CardScreenToughest,
+        CardScreenDeadliest,
+        CardScreenSmartest,
+        CardScreenFiercest,
+        CardScreenWeirdest,
+        CardScreenSneakiest,
+        CardScreenLoudest,
+        CardScreenShowiest,
+        RewardsScreen,
+        GetCardsHelpScreen,
+        BuyBookHelpScreen,
+        SharePhotoScreen,
+        FinalBadgeScreen,
+        CameraDisabledScreen
+    }
+}
