@@ -1,7 +1,8 @@
 // Stand-in for the Vuforia camera tracker. Image targets are TrackableBehaviour objects in the
 // scene; the host sets their status (the camera sees a target or loses it). StateManager lists
 // all targets and the active ones (DETECTED, TRACKED, EXTENDED_TRACKED). A camera that can't be
-// opened is reported, as INIT_NO_CAMERA_ACCESS, to each initialisation-error callback registered.
+// opened is reported, as INIT_NO_CAMERA_ACCESS, to each initialisation-error callback registered,
+// when the AR camera's VuforiaBehaviour first starts.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -65,16 +66,39 @@ namespace Vuforia
     public class VuforiaARController
     {
         public static readonly VuforiaARController Instance = new VuforiaARController();
+        private readonly List<Action<VuforiaUnity.InitError>> _initErrorCallbacks = new List<Action<VuforiaUnity.InitError>>();
 
         /// <summary>Stand-in only: whether the phone's camera can be opened.</summary>
         public bool CameraAvailable = true;
 
         public void RegisterVuforiaInitErrorCallback(Action<VuforiaUnity.InitError> callback)
         {
+            _initErrorCallbacks.Add(callback);
+        }
+
+        /// <summary>Stand-in only: forgets the callbacks and lets the camera open, for a new start.</summary>
+        public void Reset()
+        {
+            _initErrorCallbacks.Clear();
+            CameraAvailable = true;
+        }
+
+        /// <summary>Opens the camera; when it can't be opened, each callback hears so.</summary>
+        internal void Initialize()
+        {
             if (!CameraAvailable)
             {
-                callback(VuforiaUnity.InitError.INIT_NO_CAMERA_ACCESS);
+                _initErrorCallbacks.ToList().ForEach(callback => callback(VuforiaUnity.InitError.INIT_NO_CAMERA_ACCESS));
             }
+        }
+    }
+
+    /// <summary>Sits on the AR camera; Vuforia starts the phone's camera when it first starts.</summary>
+    public class VuforiaBehaviour : MonoBehaviour
+    {
+        private void Start()
+        {
+            VuforiaARController.Instance.Initialize();
         }
     }
 }

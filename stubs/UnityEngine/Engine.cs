@@ -47,7 +47,7 @@ namespace UnityEngine
             PlayerPrefs.Use(null);
             ScreenshotManager.ClearListeners();
             AndroidJavaObject.InstalledPackages.Clear();
-            Vuforia.VuforiaARController.Instance.CameraAvailable = true;
+            Vuforia.VuforiaARController.Instance.Reset();
             GoogleAnalyticsV4.instance = null;
         }
 
@@ -138,7 +138,7 @@ namespace UnityEngine
         /// exception it throws is reported as an error line.</summary>
         public static void CallByName(object target, string name, object value)
         {
-            MethodInfo method = Method(target.GetType(), name, value == null ? 0 : 1) ?? Method(target.GetType(), name, 1);
+            MethodInfo method = Method(target.GetType(), name, value == null ? 0 : 1) ?? Method(target.GetType(), name, value == null ? 1 : 0);
             if (method == null)
             {
                 return;

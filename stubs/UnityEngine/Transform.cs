@@ -150,11 +150,10 @@ namespace UnityEngine
 
         private void Collect<T>(List<T> found, bool includeInactive)
         {
-            if (!includeInactive && !gameObject.activeSelf)
+            if (includeInactive || gameObject.activeInHierarchy)
             {
-                return;
+                found.AddRange(gameObject.Components.Where(c => !c._destroyed).OfType<T>());
             }
-            found.AddRange(gameObject.Components.Where(c => !c._destroyed).OfType<T>());
             foreach (Transform child in _children.ToList())
             {
                 child.Collect(found, includeInactive);

@@ -168,5 +168,14 @@ namespace UnityEngine.UI
             get { return _content; }
             set { _content = value; }
         }
+
+        /// <summary>A drag moves the content by the pointer's movement while scrolling is enabled.</summary>
+        public void OnDrag(PointerEventData eventData)
+        {
+            if (enabled)
+            {
+                _content.anchoredPosition = _content.anchoredPosition + eventData.delta;
+            }
+        }
     }
 }

@@ -112,6 +112,7 @@ namespace QuateLor.CysaFenSuperAnimals
         {
             _vuforiaStateManager = TrackerManager.Instance.GetStateManager();
             ScreenshotManager.OnScreenshotTaken += OnScreenShotTaken;
+            VuforiaARController.Instance.RegisterVuforiaInitErrorCallback(OnVuforiaInitError);
             User = new User.User(false);
 
             SharedUI_CollectionNotification.Init(User.GetNewAnimalCount);
@@ -130,6 +131,14 @@ namespace QuateLor.CysaFenSuperAnimals
             _translator.TranslateOnStartup(m_AppLanguage);
 
             StartCoroutine(FakeSplashScreenLoading());
+        }
+
+        private void OnVuforiaInitError(VuforiaUnity.InitError error)
+        {
+            if (error == VuforiaUnity.InitError.INIT_NO_CAMERA_ACCESS)
+            {
+                CameraDisabledScreen.Show();
+            }
         }
 
         private ScannerScreenStatus _scannerStatus;
