@@ -63,7 +63,8 @@ namespace UnityEngine
 
         public void SetTrigger(string name) { LastTrigger = name; }
         public void SetBool(string name, bool value) { _bools[name] = value; }
-        public bool GetBool(string name) { bool value; return _bools.TryGetValue(name, out value) && value; }
+        /// <summary>Stand-in only: the names of the bools that are set.</summary>
+        public IEnumerable<string> TrueBools { get { return _bools.Where(b => b.Value).Select(b => b.Key); } }
         public void CrossFadeInFixedTime(string stateName, float transitionDuration) { LastTrigger = stateName; }
     }
 

@@ -471,6 +471,7 @@ namespace QuateLor.CysaFenSuperAnimals
                     ScannerStatus.Equals(ScannerScreenStatus.CardPack) || 
                     ScannerStatus.Equals(ScannerScreenStatus.Animal2D) ||
                     ScannerStatus.Equals(ScannerScreenStatus.Animal3D) ||
+                    ScannerStatus.Equals(ScannerScreenStatus.Diorama) ||
                     ScannerStatus.Equals(ScannerScreenStatus.Poster));
 
                 Big5TakePhotoButton.gameObject.SetActive(ScannerStatus.Equals(ScannerScreenStatus.Animal3D) &&

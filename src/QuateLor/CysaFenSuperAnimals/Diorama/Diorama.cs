@@ -58,6 +58,7 @@ namespace QuateLor.CysaFenSuperAnimals.Diorama
                     {
 						_hit.transform.gameObject.GetComponent<Animator>().SetTrigger("Flip");
 						_hit.transform.gameObject.GetComponent<AudioSource>().Play();
+						_gameController.DioramaAnimalTapped();
 					}
                 }
 			}
