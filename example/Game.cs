@@ -163,7 +163,7 @@ namespace Example
                 if (c is SpriteRenderer && ((SpriteRenderer)c).sprite != null) shows.Add("sprite " + ((SpriteRenderer)c).sprite.name);
                 if (c is Button) shows.Add(((Button)c).enabled && ((Button)c).interactable ? "button" : "button (off)");
                 if (c is AudioSource && ((AudioSource)c).isPlaying) shows.Add("playing " + ((AudioSource)c).clip.name);
-                if (c is Animator && ((Animator)c).LastTrigger != null) shows.Add("animator " + ((Animator)c).LastTrigger);
+                if (c is Animator) shows.Add("animator" + (((Animator)c).enabled ? "" : " (off)") + (((Animator)c).LastTrigger == null ? "" : " " + ((Animator)c).LastTrigger));
                 if (c is Animator) shows.AddRange(((Animator)c).TrueBools);
                 if (c is ParticleSystem && ((ParticleSystem)c).isPlaying) shows.Add("particles");
                 if (c is ScrollRect) shows.Add("scrolled to " + ((ScrollRect)c).content.anchoredPosition);

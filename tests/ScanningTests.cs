@@ -163,7 +163,7 @@ namespace Tests
         {
             var session = new Session(prefs: Session.Prefs(new[] { 5, 13, 15 }));
             string tapped = session.Run("wait 5\nclick Lets Go\nscan Toughest\nwait 0.5\ntap Hyena\ntap Rhino\nwait 0.1\nshow Hyena");
-            Assert.Contains("Hyena: Hide; playing Hyena Sound", tapped);
+            Assert.Contains("Hyena: animator; Hide; playing Hyena Sound", tapped);
             Assert.Contains("Rhino Rhino Sound", tapped);
 
             string erupted = session.Run("wait 9.5");
