@@ -1,7 +1,8 @@
 /*
  * When OnAppSwitch is called, it uses JNI to get the current Unity activity's package manager,
  * asks it for a launch intent for the configured bundle id, and starts that activity. If the
- * lookup throws, it opens the fallback page URL instead.
+ * lookup throws, or finds no app (Android answers a package that isn't installed with a null
+ * intent), it opens the fallback page URL instead.
  */
 using System;
 using UnityEngine;
@@ -33,8 +34,8 @@ public class AppSwitchingController : MonoBehaviour
 				using (AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getPackageManager"))
 				{
 					AndroidJavaObject androidJavaObject3 = null;
-					// Any Java or JNI error from the lookup sets flag2, which sends control to the
-					// fallback page instead of startActivity.
+					// Any Java or JNI error from the lookup sets flag2, which, like a null intent,
+					// sends control to the fallback page instead of startActivity.
 					try
 					{
 						androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>("getLaunchIntentForPackage", new object[1] { _androidBundleId });
@@ -43,7 +44,7 @@ public class AppSwitchingController : MonoBehaviour
 					{
 						flag2 = true;
 					}
-					if (flag2)
+					if (flag2 || androidJavaObject3 == null)
 					{
 						Application.OpenURL(androidPageFallback);
 					}
