@@ -155,7 +155,7 @@ namespace Example
         private static List<string> Shows(GameObject go)
         {
             var shows = new List<string>();
-            foreach (Component c in go.GetComponentsInChildren<Component>().Where(c => c.gameObject == go))
+            foreach (Component c in go.GetComponents<Component>())
             {
                 if (c is Text) shows.Add("text \"" + ((Text)c).text + "\"");
                 if (c is TextMesh) shows.Add("text \"" + ((TextMesh)c).text + "\"");

@@ -201,8 +201,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
-
         /// <summary>Whether the box (the object's position and world scale) holds point, on the axes given.</summary>
         internal bool Holds(Vector3 point, bool withZ)
         {
@@ -239,7 +237,7 @@ namespace UnityEngine
         private static List<Collider> Active()
         {
             return Engine.SceneObjects().Where(go => go.activeInHierarchy)
-                .SelectMany(go => go.Components.OfType<Collider>()).Where(c => c.enabled).ToList();
+                .SelectMany(go => go.GetComponents<Collider>()).ToList();
         }
 
         /// <summary>Hits the nearest active collider whose box holds the ray's x and y.</summary>

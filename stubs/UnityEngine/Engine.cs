@@ -26,8 +26,8 @@ namespace UnityEngine
         /// <summary>While true, new GameObjects are prefab parts, kept out of the scene.</summary>
         public static bool BuildingPrefab { get; set; }
 
-        public static int FrameCount { get; private set; }
-        public static bool EndingFrame { get; private set; }
+        internal static int FrameCount { get; private set; }
+        internal static bool EndingFrame { get; private set; }
         public static bool QuitRequested { get; internal set; }
 
         /// <summary>Forgets the whole scene, time and input: a new start.</summary>
@@ -51,7 +51,7 @@ namespace UnityEngine
             GoogleAnalyticsV4.instance = null;
         }
 
-        public static void Report(string line)
+        internal static void Report(string line)
         {
             Output?.Invoke(line);
         }
@@ -136,7 +136,7 @@ namespace UnityEngine
 
         /// <summary>Calls target's method of that name (with value, when it takes one); an
         /// exception it throws is reported as an error line.</summary>
-        public static void CallByName(object target, string name, object value)
+        internal static void CallByName(object target, string name, object value)
         {
             MethodInfo method = Method(target.GetType(), name, value == null ? 0 : 1) ?? Method(target.GetType(), name, value == null ? 1 : 0);
             if (method == null)
@@ -155,7 +155,7 @@ namespace UnityEngine
         }
 
         /// <summary>Runs action; an exception is reported as an error line, and play goes on.</summary>
-        public static void Guard(Action action)
+        internal static void Guard(Action action)
         {
             try
             {

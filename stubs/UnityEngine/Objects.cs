@@ -46,8 +46,6 @@ namespace UnityEngine
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
 
-        public static implicit operator bool(Object o) { return !(o == null); }
-
         public static void Destroy(Object obj)
         {
             if (obj != null)
@@ -190,10 +188,7 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return transform.GetComponentsInChildren<T>(includeInactive);
-        }
+        public T[] GetComponents<T>() { return Components.Where(c => !c._destroyed).OfType<T>().ToArray(); }
 
         /// <summary>Calls every method of that name on this object's scripts.</summary>
         public void SendMessage(string methodName, object value = null)
@@ -229,11 +224,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
         public T GetComponentInChildren<T>() { return transform.GetComponentInChildren<T>(); }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return transform.GetComponentsInChildren<T>(includeInactive);
-        }
-
         public void SendMessage(string methodName, object value = null) { gameObject.SendMessage(methodName, value); }
     }
 
@@ -266,11 +256,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             return Engine.StartCoroutine(this, routine);
-        }
-
-        public void StopAllCoroutines()
-        {
-            Engine.StopCoroutines(this);
         }
     }
 

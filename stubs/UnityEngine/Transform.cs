@@ -8,7 +8,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable<Transform>
+    public class Transform : Component
     {
         [SerializeField] internal Vector3 _localPosition;
         [SerializeField] internal Vector3 _localScale = Vector3.one;
@@ -136,32 +136,25 @@ namespace UnityEngine
             return path == name || path.EndsWith("/" + name, StringComparison.Ordinal);
         }
 
+        /// <summary>The first T on this object or below it, among active objects only.</summary>
         public new T GetComponentInChildren<T>()
         {
-            return GetComponentsInChildren<T>(false).FirstOrDefault();
-        }
-
-        public new T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
             var found = new List<T>();
-            Collect(found, includeInactive);
-            return found.ToArray();
+            Collect(found);
+            return found.FirstOrDefault();
         }
 
-        private void Collect<T>(List<T> found, bool includeInactive)
+        private void Collect<T>(List<T> found)
         {
-            if (includeInactive || gameObject.activeInHierarchy)
+            if (gameObject.activeInHierarchy)
             {
-                found.AddRange(gameObject.Components.Where(c => !c._destroyed).OfType<T>());
+                found.AddRange(gameObject.GetComponents<T>());
             }
             foreach (Transform child in _children.ToList())
             {
-                child.Collect(found, includeInactive);
+                child.Collect(found);
             }
         }
-
-        public IEnumerator<Transform> GetEnumerator() { return _children.ToList().GetEnumerator(); }
-        System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
     public class RectTransform : Transform

@@ -29,7 +29,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> _listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { _listeners.Add(call); }
-        public void RemoveAllListeners() { _listeners.Clear(); }
 
         /// <summary>Stand-in only: stores a listener as the Unity scene would.</summary>
         public void AddPersistentListener(Object target, string methodName, Object argument = null)

@@ -63,24 +63,8 @@ namespace QuateLor.CysaFenSuperAnimals.User
         public bool IsAnimalNew(int number) { return _newAnimals.Contains(number); }
         public int GetNewAnimalCount() { return _newAnimals.Count; }
 
-        /// <summary>A card not yet collected joins the collection as new; a second one changes nothing.</summary>
-        public void AddAnimalToCollection(int number)
-        {
-            if (!IsAnimalCollected(number))
-            {
-                _collectedAnimals.Add(number);
-                _newAnimals.Add(number);
-                Save();
-            }
-        }
-
-        public void MarkAnimalAsViewed(int number)
-        {
-            if (_newAnimals.Remove(number))
-            {
-                Save();
-            }
-        }
+        public void AddAnimalToCollection(int number) { AddToCollection(_collectedAnimals, _newAnimals, number); }
+        public void MarkAnimalAsViewed(int number) { Remove(_newAnimals, number); }
         #endregion
 
         #region Badges
@@ -88,23 +72,8 @@ namespace QuateLor.CysaFenSuperAnimals.User
         public bool IsBadgeNew(int number) { return _newBadges.Contains(number); }
         public int GetNewBadgeCount() { return _newBadges.Count; }
 
-        public void AddBadgeToCollection(int number)
-        {
-            if (!IsBadgeCollected(number))
-            {
-                _collectedBadges.Add(number);
-                _newBadges.Add(number);
-                Save();
-            }
-        }
-
-        public void MarkBadgeAsViewed(int number)
-        {
-            if (_newBadges.Remove(number))
-            {
-                Save();
-            }
-        }
+        public void AddBadgeToCollection(int number) { AddToCollection(_collectedBadges, _newBadges, number); }
+        public void MarkBadgeAsViewed(int number) { Remove(_newBadges, number); }
         #endregion
 
         #region Big Five hearts
@@ -120,13 +89,7 @@ namespace QuateLor.CysaFenSuperAnimals.User
             }
         }
 
-        public void UsedBig5Heart(int animalNumber)
-        {
-            if (_big5Hearts.Remove(animalNumber))
-            {
-                Save();
-            }
-        }
+        public void UsedBig5Heart(int animalNumber) { Remove(_big5Hearts, animalNumber); }
         #endregion
 
         #region Flags
@@ -146,6 +109,25 @@ namespace QuateLor.CysaFenSuperAnimals.User
         {
             return PlayerPrefs.GetString(key).Split(new[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries)
                 .Select(int.Parse).ToList();
+        }
+
+        /// <summary>A number not yet collected joins the collection as unseen; a second one changes nothing.</summary>
+        private void AddToCollection(List<int> collected, List<int> unseen, int number)
+        {
+            if (!collected.Contains(number))
+            {
+                collected.Add(number);
+                unseen.Add(number);
+                Save();
+            }
+        }
+
+        private void Remove(List<int> numbers, int number)
+        {
+            if (numbers.Remove(number))
+            {
+                Save();
+            }
         }
 
         private void Save()
