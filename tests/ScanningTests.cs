@@ -77,7 +77,9 @@ namespace Tests
             var session = new Session(prefs: Session.Prefs(new[] { 15 }));
             Assert.DoesNotContain("Take Photo", session.Run("wait 5\nclick Lets Go\nscan 015\nwait 0.5\nshow Scanner Screen"));
 
-            string photo = session.Run("click Action\nwait 0.2\nclick Take Photo\nwait 1");
+            string photo = session.Run("click Action\nwait 0.2\nclick Take Photo\nwait 0.45");
+            Assert.Equal(255f, GameObject.Find("Flash").GetComponent<UnityEngine.UI.Image>().color.a);
+            photo += session.Run("wait 0.55");
             Assert.Contains("analytics event: Scanner Events / Animal 3D Picture Taken / 015 / 1", photo);
             Assert.Contains("Shutter Camera Shutter", photo);
             Assert.Contains("screenshot saved: CysaFen Super Animals/Big5.jpg", photo);

@@ -52,6 +52,7 @@ namespace Tests
             session.Run("wait 5\nclick How To Get Cards");
             Assert.Contains("Scroll: scrolled to (-2160, 0)", session.Run("click Page 3 Button\nshow Get Cards Screen"));
             Assert.Contains("Scroll: scrolled to (-1080, 0)", session.Run("drag Get Cards Screen(Clone)/Scroll 1000 0\nshow Get Cards Screen"));
+            Assert.Contains("Scroll: scrolled to (-2160, 0)", session.Run("drag Get Cards Screen(Clone)/Scroll -5000 0\nshow Get Cards Screen"));
 
             string exit = session.Run("click Exit\nshow Overlays\nshow Drum Loop");
             Assert.DoesNotContain("Get Cards Screen(Clone)", exit);
