@@ -29,7 +29,7 @@ public class ScreenshotManager : MonoBehaviour
     public static event Action<Texture2D> OnScreenshotTaken;
 
     /// <summary>Stand-in only: forgets the listeners, for a new start.</summary>
-    public static void ClearListeners() { OnScreenshotTaken = null; }
+    internal static void ClearListeners() { OnScreenshotTaken = null; }
 
     public static void SaveScreenshot(string fileName, string albumName = "MyScreenshots", string fileType = "jpg")
     {

@@ -77,7 +77,7 @@ namespace Vuforia
         }
 
         /// <summary>Stand-in only: forgets the callbacks and lets the camera open, for a new start.</summary>
-        public void Reset()
+        internal void Reset()
         {
             _initErrorCallbacks.Clear();
             CameraAvailable = true;

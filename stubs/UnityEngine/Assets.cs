@@ -18,7 +18,7 @@ namespace UnityEngine
         private static readonly Dictionary<string, Object> _loaded = new Dictionary<string, Object>();
 
         /// <summary>The folder the files are read from: Resources/ beside the running program.</summary>
-        public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+        private static readonly string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         internal static void Clear() { _loaded.Clear(); }
 
