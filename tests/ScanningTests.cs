@@ -6,13 +6,11 @@ namespace Tests
 {
     public class ScanningTests
     {
-        private const string ToScanner = "wait 5\nclick Lets Go\nclick Exit\n";
-
         [Fact]
         public void ANewCardBurstsFromItsPackAndJoinsTheCollectionFourSecondsLater()
         {
             var session = new Session();
-            Assert.Contains("Image Targets/007/Card Pack(Clone)", session.Run(ToScanner + "scan 007\nwait 0.5\nshow Image Targets/007"));
+            Assert.Contains("Image Targets/007/Card Pack(Clone)", session.Run(Session.ToScanner + "scan 007\nwait 0.5\nshow Image Targets/007"));
 
             string burst = session.Run("click Action\nwait 3.9\nshow Collection/Notification");
             Assert.Contains("particles: Scene/Image Targets/007/Card Pack(Clone)/Confetti 1", burst);
@@ -29,7 +27,7 @@ namespace Tests
         public void TheFirstBadgeBringsZandiWhoLeavesEarlyOnTheActionButton()
         {
             var session = new Session();
-            string entered = session.Run(ToScanner + "scan 001\nwait 0.5\nclick Action\nwait 4.1\nshow Shared UI");
+            string entered = session.Run(Session.ToScanner + "scan 001\nwait 0.5\nclick Action\nwait 4.1\nshow Shared UI");
             Assert.Contains("Zandi First Badge(Clone): sprite Zandi; animator Enter", entered);
             Assert.Contains("Shared UI/Scan: sprite Scan Active; button (off)", entered);
 
@@ -121,7 +119,7 @@ namespace Tests
         public void ThePosterShowsTheBuffaloThatTheActionButtonAnimates()
         {
             var session = new Session();
-            Assert.Contains("Poster(Clone)/Buffalo/Model", session.Run(ToScanner + "scan Poster\nwait 0.5\nshow Image Targets/Poster"));
+            Assert.Contains("Poster(Clone)/Buffalo/Model", session.Run(Session.ToScanner + "scan Poster\nwait 0.5\nshow Image Targets/Poster"));
 
             string animated = session.Run("click Action\nshow Poster(Clone)/Buffalo/Model");
             Assert.Contains("analytics event: Scanner Events / Buffalo 3D Poster Tapped / 013 / 1", animated);

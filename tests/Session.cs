@@ -12,6 +12,9 @@ namespace Tests
         private readonly StringWriter _output = new StringWriter();
         private int _read;
 
+        /// <summary>A new player's way from the start to the scanner.</summary>
+        public const string ToScanner = "wait 5\nclick Lets Go\nclick Exit\n";
+
         public Game Game { get; private set; }
 
         public Session(string language = null, string prefs = null, bool camera = true, params string[] installed)

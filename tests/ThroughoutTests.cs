@@ -7,13 +7,11 @@ namespace Tests
 {
     public class ThroughoutTests
     {
-        private const string ToScanner = "wait 5\nclick Lets Go\nclick Exit\n";
-
         [Fact]
         public void SharedButtonsSwitchScreensAndSpritesAndTheBackKeyClosesGoesBackOrQuits()
         {
             var session = new Session();
-            string collection = session.Run(ToScanner + "click Collection\nshow Shared UI");
+            string collection = session.Run(Session.ToScanner + "click Collection\nshow Shared UI");
             Assert.Contains("Shared UI/Back: sprite Back; button", collection);
             Assert.Contains("Shared UI/Scan: sprite Scan Inactive", collection);
             Assert.Contains("Shared UI/Collection: sprite Collection Active", collection);
@@ -71,7 +69,7 @@ namespace Tests
         [Fact]
         public void EachScreenChangeAndEventIsReportedToAnalytics()
         {
-            string played = new Session().Run(ToScanner + "scan 011\nwait 0.2\nclick Action\nwait 0.2\nclick Collection\nwait 0.1");
+            string played = new Session().Run(Session.ToScanner + "scan 011\nwait 0.2\nclick Action\nwait 0.2\nclick Collection\nwait 0.1");
             string[] expected =
             {
                 "analytics screen: Start Screen",
@@ -96,7 +94,7 @@ namespace Tests
         {
             string prefs = Path.GetTempFileName();
             File.Delete(prefs);
-            new Session(prefs: prefs).Run(ToScanner + "scan 004\nwait 0.2\nclick Action\nwait 12");
+            new Session(prefs: prefs).Run(Session.ToScanner + "scan 004\nwait 0.2\nclick Action\nwait 12");
 
             var again = new Session(prefs: prefs);
             string shown = again.Run("wait 5\nclick Lets Go\nwait 0.1\nshow Shared UI\nshow Overlays\nscan 004\nwait 0.2\nshow Image Targets/004");
@@ -141,7 +139,7 @@ namespace Tests
             Assert.Equal(0f, GameObject.Find("Lock Glow").GetComponent<Renderer>().material.color.a);
 
             session = new Session();
-            session.Run(ToScanner + "scan 010\nwait 0.2\nclick Action\nwait 0.5");
+            session.Run(Session.ToScanner + "scan 010\nwait 0.2\nclick Action\nwait 0.5");
             float shining = GameObject.Find("Shine").GetComponent<CanvasRenderer>().GetColor().a;
             session.Run("wait 1.5");
             Assert.InRange(shining, 0.5f, 0.8f);
