@@ -83,7 +83,8 @@ namespace UnityEngine
 
         private static object Copy(object value, Dictionary<object, object> map)
         {
-            if (value == null || value is string || value.GetType().IsPrimitive || value.GetType().IsEnum)
+            Type type = value == null ? null : value.GetType();
+            if (value == null || value is string || type.IsPrimitive || type.IsEnum)
             {
                 return value;
             }
@@ -92,7 +93,6 @@ namespace UnityEngine
                 object mapped;
                 return map.TryGetValue(value, out mapped) ? mapped : value;
             }
-            Type type = value.GetType();
             if (value is Array)
             {
                 var array = (Array)value;
@@ -112,7 +112,7 @@ namespace UnityEngine
                 }
                 return copy;
             }
-            if (type.IsDefined(typeof(SerializableAttribute), false) && !type.IsPrimitive)
+            if (type.IsDefined(typeof(SerializableAttribute), false))
             {
                 object copy = Activator.CreateInstance(type, true);
                 foreach (FieldInfo field in SerializedFields(type))
