@@ -27,6 +27,7 @@ namespace Tests
 
             user.AddAnimalToCollection(5);
             user.AddAnimalToCollection(2);
+            Assert.True(rookie.IsBadgeAwarded(user));
             Assert.Equal(2, fastest.CollectedAnimalCount(user));
             user.AddAnimalToCollection(3);
             Assert.True(fastest.IsBadgeAwarded(user));

@@ -141,7 +141,10 @@ namespace Tests
         public void AnUnlockedFastestDioramaFlipsGlidesVanishesRustlesAndPatrols()
         {
             var session = new Session(prefs: Session.Prefs(new[] { 1, 2, 3 }));
+            Transform page = GameObject.Find("Image Targets/Fastest").transform;
+            page.localPosition = new Vector3(200f, 0f, 0f);
             session.Run("wait 5\nclick Lets Go\nscan Fastest\nwait 0.5");
+            Assert.Equal(page.position.x, GameObject.Find("Fastest Diorama(Clone)").transform.position.x);
             float before = GameObject.Find("Falcon").transform.position.x;
 
             string tapped = session.Run("tap Cheetah\ntap Acorn 1\ntap Shoe\nshow Fastest Diorama(Clone)");

@@ -1135,7 +1135,7 @@ namespace QuateLor.CysaFenSuperAnimals
             SharedUI.SetActive(true);
             ScannerScreenObject.SetActive(true);
 
-            User.ReceivedBig5Heart(_currentAnimalNumber);
+            User.ReceivedBig5Heart(_picturedAnimalNumber);
 
             SharePhotoScreen.Show();
         }

@@ -1,6 +1,6 @@
 /*
  * Base for badge assets: subclasses report required and collected counts, and IsBadgeAwarded
- * compares them. Example: required 5 and collected 5 gives true, collected 4 gives false.
+ * compares them. Example: required 5 and collected 5 or 6 gives true, collected 4 gives false.
  */
 using QuateLor.CysaFenSuperAnimals.User;
 using UnityEngine;
@@ -18,7 +18,7 @@ namespace QuateLor.CysaFenSuperAnimals.Badges
 
         public bool IsBadgeAwarded(User.User user)
         {
-            return CollectedAnimalCount(user) == RequiredAnimalCount();
+            return CollectedAnimalCount(user) >= RequiredAnimalCount();
         }
 
         public abstract int RequiredAnimalCount();

@@ -65,7 +65,7 @@ namespace QuateLor.CysaFenSuperAnimals.Diorama
 
 			dioramaObject.transform.SetParent(this.transform);
 			dioramaObject.transform.localScale = Vector3.one;
-			dioramaObject.transform.localPosition = this.transform.localPosition;
+			dioramaObject.transform.localPosition = Vector3.zero;
 		}
 
 		#endregion

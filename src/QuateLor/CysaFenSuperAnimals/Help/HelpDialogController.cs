@@ -150,7 +150,7 @@ namespace QuateLor.CysaFenSuperAnimals.Help
 
             yield return new WaitForSeconds(1f);
 
-            _image.enabled = true;
+            _image.enabled = false;
         }
         #endregion
     }
