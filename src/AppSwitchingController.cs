@@ -23,39 +23,36 @@ public class AppSwitchingController : MonoBehaviour
 
 	public void OnAppSwitch()
 	{
-		bool flag = false;
-		bool flag2 = false;
-		string androidPageFallback = _androidPageFallback;
-		string androidBundleId = _androidBundleId;
-		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		bool lookupFailed = false;
+		using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
 		{
-			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			using (AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
 			{
-				using (AndroidJavaObject androidJavaObject2 = androidJavaObject.Call<AndroidJavaObject>("getPackageManager"))
+				using (AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager"))
 				{
-					AndroidJavaObject androidJavaObject3 = null;
-					// Any Java or JNI error from the lookup sets flag2, which, like a null intent,
+					AndroidJavaObject launchIntent = null;
+					// Any Java or JNI error from the lookup sets lookupFailed, which, like a null intent,
 					// sends control to the fallback page instead of startActivity.
 					try
 					{
-						androidJavaObject3 = androidJavaObject2.Call<AndroidJavaObject>("getLaunchIntentForPackage", new object[1] { _androidBundleId });
+						launchIntent = packageManager.Call<AndroidJavaObject>("getLaunchIntentForPackage", _androidBundleId);
 					}
 					catch (Exception)
 					{
-						flag2 = true;
+						lookupFailed = true;
 					}
-					if (flag2 || androidJavaObject3 == null)
+					if (lookupFailed || launchIntent == null)
 					{
-						Application.OpenURL(androidPageFallback);
+						Application.OpenURL(_androidPageFallback);
 					}
 					else
 					{
-						androidJavaObject.Call("startActivity", androidJavaObject3);
+						currentActivity.Call("startActivity", launchIntent);
 					}
 					// The intent wrapper is not in a using block, so it is released here.
-					if (androidJavaObject3 != null)
+					if (launchIntent != null)
 					{
-						androidJavaObject3.Dispose();
+						launchIntent.Dispose();
 					}
 				}
 			}
