@@ -77,11 +77,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Instantiate(original);
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Instantiate(original);

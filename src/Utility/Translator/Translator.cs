@@ -220,7 +220,7 @@ namespace Utility.Translator
         private void GetAvailableAppLanguages()
         {
             Languages = new List<Language>();
-            TextAsset textAsset = Resources.Load<TextAsset>("TranslationCopyText") as TextAsset;
+            TextAsset textAsset = Resources.Load<TextAsset>("TranslationCopyText");
             Debug.Log(textAsset.text);
             string[] Rows = textAsset.text.Split('\n');
             Debug.Log("0: " + Rows[0]);

@@ -26,7 +26,7 @@ namespace QuateLor.CysaFenSuperAnimals.Animals
 
         [SerializeField] private AudioSource m_AudioSource;
 
-        public void Init(Animal animal, global::Utility.Translator.Translator translator)
+        public void Init(Animal animal, Translator translator)
         {
             Animal = animal;
 

@@ -69,7 +69,7 @@ namespace QuateLor.CysaFenSuperAnimals.Collection
                 List<Card> transferLayerCards = new List<Card>();
                 foreach (Animal animal in animals)
                 {
-                    Card card = (Card) Instantiate(CardPrefab);
+                    Card card = Instantiate(CardPrefab);
                     card.Animal = animal;
 
                     RectTransform cardRectTransform = card.GetComponent<RectTransform>();

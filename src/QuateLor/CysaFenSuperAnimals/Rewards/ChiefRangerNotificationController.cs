@@ -20,7 +20,7 @@ namespace QuateLor.CysaFenSuperAnimals.Rewards
         {
             if (m_GameController == null)
             {
-                m_GameController = FindObjectOfType<GameController>() as GameController;
+                m_GameController = FindObjectOfType<GameController>();
             }
         }
 
@@ -31,7 +31,7 @@ namespace QuateLor.CysaFenSuperAnimals.Rewards
             Showing = true;
             GameObject notification = (GameObject)Resources.Load("Prefabs/Rewards/Chief Ranger Notification");
 
-            _chiefRangerNotification = (GameObject)Instantiate(notification);
+            _chiefRangerNotification = Instantiate(notification);
             Transform instantiatedTransform = _chiefRangerNotification.GetComponent<Transform>();
             Vector3 currentScale = instantiatedTransform.localScale;
             instantiatedTransform.SetParent(transform);

@@ -41,7 +41,7 @@ namespace QuateLor.CysaFenSuperAnimals.Rewards
         {
             if (GC == null)
             {
-                GC = FindObjectOfType<GameController>() as GameController;
+                GC = FindObjectOfType<GameController>();
             }
 
             _translator = GC.GetTranslator();

@@ -30,7 +30,7 @@ namespace QuateLor.CysaFenSuperAnimals.Rewards
 
             GameObject zandiFirstBadge = (GameObject)Resources.Load("Prefabs/Rewards/Zandi First Badge");
 
-            _zandiFirstBadge = (GameObject)Instantiate(zandiFirstBadge);
+            _zandiFirstBadge = Instantiate(zandiFirstBadge);
             _animator = _zandiFirstBadge.GetComponent<Animator>();
 
             RectTransform instantiatedTransform = _zandiFirstBadge.GetComponent<RectTransform>();

@@ -24,7 +24,7 @@ namespace QuateLor.CysaFenSuperAnimals.Utility
             IsActive = true;
 
             var prefab = Resources.Load<GameObject>(this.m_PrefabResourcePath);
-            this._prefabInstance = (GameObject)Instantiate(prefab);
+            this._prefabInstance = Instantiate(prefab);
 
             // Copy the scale, because SetParent doesn't seem to preserve it and we can't do it per-frame
             var scale = this._prefabInstance.transform.localScale;
