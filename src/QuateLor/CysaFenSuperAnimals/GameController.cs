@@ -25,9 +25,6 @@ namespace QuateLor.CysaFenSuperAnimals
 {
     public class GameController : MonoBehaviour
     {
-        public GameController()
-        {
-        }
         [Header("-------Settings-------")]
         [SerializeField] private Badge[] m_BadgeObjects;
 
